@@ -1,0 +1,26 @@
+using System.Runtime.InteropServices;
+using System.Drawing.Printing;
+
+namespace eDocDefaultPrinter
+{
+    public static class DefaultPrinter
+    {
+        [DllImport("WinSpool.drv", CharSet = CharSet.Auto, SetLastError = true)]
+        public static extern bool SetDefaultPrinter(string Name);
+        
+        public static string GetDefPrinter()
+        {
+            System.Drawing.Printing.PrinterSettings objSetting = new System.Drawing.Printing.PrinterSettings();
+            string sPrinterName = objSetting.PrinterName;
+            return sPrinterName;
+        }
+        /// <summary>
+        /// Установка нового принтера по умолчанию
+        /// </summary>
+        /// <param name="printer">Новое имя принтера по умолчанию</param>
+        public static void SetDeftPrinter(string printer)
+        {
+            SetDefaultPrinter(printer);
+        }
+    }
+}
