@@ -4,8 +4,9 @@ cd "$(dirname "$0")/.."
 exe=$PWD/src/eDocDefaultPrinter/eDocDefaultPrinter/bin/Debug/net48/eDocDefaultPrinter.exe
 export HOME=$(mktemp -d)
 trap 'rm -rf "$HOME"' EXIT
-lpstat -r >/dev/null 2>&1 || cupsd
-for i in $(seq 50); do lpstat -r >/dev/null 2>&1 && break; sleep 0.2; done
+running() { lpstat -r 2>/dev/null | grep -q "is running"; }
+running || cupsd
+for i in $(seq 50); do running && break; sleep 0.2; done
 for p in eDocTestA eDocTestB; do lpadmin -p $p -E -v lpd://localhost/$p || exit 1; done
 
 passed=0 failed=0
