@@ -18,7 +18,7 @@ namespace eDocDefaultPrinter
         /// Установка нового принтера по умолчанию
         /// </summary>
         /// <param name="printer">Новое имя принтера по умолчанию</param>
-        public static void SetDeftPrinter(string printer)
+        public static void SetDefPrinter(string printer)
         {
             SetDefaultPrinter(printer);
         }

@@ -71,7 +71,7 @@ namespace eDocDefaultPrinter
                 catch { }
                 regkey.Close();
             }
-            DefaultPrinter.SetDeftPrinter(sPrinterName);
+            DefaultPrinter.SetDefPrinter(sPrinterName);
         }
         /// <summary>
         /// Получить значение параметра
