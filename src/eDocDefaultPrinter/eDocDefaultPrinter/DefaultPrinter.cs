@@ -10,9 +10,7 @@ namespace eDocDefaultPrinter
         
         public static string GetDefPrinter()
         {
-            System.Drawing.Printing.PrinterSettings objSetting = new System.Drawing.Printing.PrinterSettings();
-            string sPrinterName = objSetting.PrinterName;
-            return sPrinterName;
+            return new PrinterSettings().PrinterName;
         }
         /// <summary>
         /// Установка нового принтера по умолчанию
