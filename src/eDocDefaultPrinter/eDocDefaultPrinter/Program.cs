@@ -66,7 +66,7 @@ namespace eDocDefaultPrinter
             {
                 try
                 {
-                    sPrinterName = (string)(regkey.GetValue("CurrentPrinter", ""));
+                    sPrinterName = (string)regkey.GetValue("CurrentPrinter", "");
                 }
                 catch { }
                 regkey.Close();
